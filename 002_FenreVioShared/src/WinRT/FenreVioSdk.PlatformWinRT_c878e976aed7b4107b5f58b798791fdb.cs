@@ -1,0 +1,15 @@
+namespace FenreVio.Shared.WinRT
+{
+    /// <summary>  
+    /// Representation of an advertisement error event.
+    /// </summary>
+    [global::Windows.Foundation.Metadata.Activatable(103612417)]
+    [global::Windows.Foundation.Metadata.Version(103612417)]
+    sealed class AdErrorEventArgsFactory : IAdErrorEventArgsClass
+    {
+        /// <summary>Initializes a new instance of the <see cref="AdErrorEventArgsFactory"/> class.</summary>
+        public AdErrorEventArgsFactory()
+        {
+        }
+    }
+}
