@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Windows.Foundation.Metadata;
 using System.Runtime.InteropServices;
 
@@ -19,5 +20,7 @@ namespace FenreVio.Shared
         string ExtractNamedJsonAsString([In]object jsonNode, [In]string keyName, [In]bool isOptional);
 
         object ExtractNamedJsonObject([In]object jsonNode, [In]string keyName, [In]bool isOptional);
+
+        IList<object> ExtractNamedJsonArray([In]object jsonNode, [In]string keyName, [In]bool isOptional);
     }
 }

@@ -674,7 +674,7 @@ namespace FenreVio.Shared
             try
             {
                 HttpResponseData response = request.Response;
-                if (response.InnerException == null && response.StatusCode == 200 && response.Response != null)
+                if (response.InnerException == null && (int)response.StatusCode == 200 && response.Response != null)
                 {
                     IAdvertisement newAd = CreateAdvertisement(response.Response);
 

@@ -154,16 +154,16 @@ namespace FenreVio.Shared
             // flag bits are all set in AdTypes.
             Utilities.AppendHttpDelimitedString(sb2, AdRequestFactory.HttpRequestValueTypeText);
             Utilities.AppendHttpDelimitedString(sb2, AdRequestFactory.HttpRequestValueTypeBanner);
-            if (((((int)placement.AdTypes) & ((int)AdType.PolymorphicType)) ==
-                ((int)AdType.PolymorphicType)))
+            if (((((int)placement.AdTypes) & ((int)AdType.PolymorphicAd)) ==
+                ((int)AdType.PolymorphicAd)))
             {
                 Utilities.AppendHttpDelimitedString(sb2, AdRequestFactory.HttpRequestValueTypePolymorphicAd);
             }
             sb.Append(sb2);
 
             // The same flag test also adds the pm=1 parameter, so both must change together.
-            if (((((int)placement.AdTypes) & ((int)AdType.PolymorphicType)) ==
-                ((int)AdType.PolymorphicType)))
+            if (((((int)placement.AdTypes) & ((int)AdType.PolymorphicAd)) ==
+                ((int)AdType.PolymorphicAd)))
             {
                 sb.Append(HttpRequestParameterPolymorphic);
             }

@@ -11,5 +11,8 @@ namespace FenreVio.Shared.WinRT
     [Activatable(0x065D0002)]
     internal sealed partial class AdErrorEventArgs : IAdErrorEventArgsClass
     {
+        public string ErrorMessage { get; set; }
+
+        public string ErrorCode { get; set; }
     }
 }

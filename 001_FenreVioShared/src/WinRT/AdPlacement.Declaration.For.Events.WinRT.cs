@@ -17,4 +17,32 @@ namespace FenreVio.Shared.WinRT
         /// </summary>
         void Ping();
     }
+
+    [Version(0x065D0002)]
+    [Guid(0xFFE83F8C, 0x93BD, 0x4501, 0x87, 0x44, 0x34, 0x2F, 0x4E, 0xA9, 0x52, 0x45)]
+    [ExclusiveTo(typeof(Advertisement))]
+    internal interface IAdvertisementClass
+    {
+    }
+
+    [Version(0x065D0002)]
+    [Guid(0x15FC817D, 0x9595, 0x4863, 0xB1, 0xBB, 0x92, 0x81, 0x00, 0xAC, 0xB3, 0x18)]
+    [ExclusiveTo(typeof(AdRefreshedEventArgs))]
+    internal interface IAdEventArgsClass
+    {
+    }
+
+    [Version(0x065D0002)]
+    [Guid(0xE931941C, 0xC12A, 0x429A, 0xB1, 0x36, 0xAB, 0x25, 0xE7, 0x34, 0x89, 0x41)]
+    [ExclusiveTo(typeof(AdErrorEventArgs))]
+    internal interface IAdErrorEventArgsClass
+    {
+    }
+
+    [Version(0x065D0002)]
+    [Guid(0x43AA56BC, 0xBC8B, 0x4393, 0x82, 0x7F, 0xBD, 0xF3, 0xB3, 0x40, 0xE5, 0xF7)]
+    [ExclusiveTo(typeof(SdkInfoProvider))]
+    internal interface ISdkInfoProviderClass
+    {
+    }
 }

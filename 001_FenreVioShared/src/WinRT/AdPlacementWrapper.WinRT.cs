@@ -15,9 +15,9 @@ namespace FenreVio.Shared.WinRT
 
         public event TypedEventHandler<AdControl, AdRefreshedEventArgs> AdRefreshed
         {
-            // The token table lets Windows Runtime callers remove handlers by the token they got
-            // back.
-            add { return adRefreshedHandlers.AddEventHandler(value); }
+            // The token table keeps the handlers; outside a Windows Runtime component build the add
+            // accessor hands back no token.
+            add { adRefreshedHandlers.AddEventHandler(value); }
             remove { adRefreshedHandlers.RemoveEventHandler(value); }
         }
 
@@ -25,7 +25,7 @@ namespace FenreVio.Shared.WinRT
         {
             add
             {
-                return errorOccurredHandlers.AddEventHandler(value);
+                errorOccurredHandlers.AddEventHandler(value);
             }
             remove
             {
@@ -182,6 +182,10 @@ namespace FenreVio.Shared.WinRT
                 userIdType = convertFromJavaScriptString(value);
             }
         }
+
+        public int Width { get; set; }
+
+        public int Height { get; set; }
 
         #endregion Properties
 

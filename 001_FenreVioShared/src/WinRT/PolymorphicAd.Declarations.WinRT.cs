@@ -11,5 +11,6 @@ namespace FenreVio.Shared.WinRT
     [Activatable(0x065D0002)]
     internal sealed partial class AdRefreshedEventArgs : IAdEventArgsClass
     {
+        public AdvertisementWrapper Ad { get; set; }
     }
 }

@@ -33,14 +33,14 @@ namespace FenreVio.Shared.WinRT
             {
                 if (ad == null)
                 {
-                    throw new AdException(ErrorCode.InvalidServerResponse, "renderer not available - ad is null");
+                    throw new AdException(AdErrorKind.InvalidServerResponse, "renderer not available - ad is null");
                 }
 
                 PolymorphicAd polymorphicAd = ad as PolymorphicAd;
 
                 if (polymorphicAd == null)
                 {
-                    throw new AdException(ErrorCode.InvalidServerResponse, "ad type not supported");
+                    throw new AdException(AdErrorKind.InvalidServerResponse, "ad type not supported");
                 }
 
                 // A missing renderer URL comes back as "", while missing parameters below come
@@ -55,14 +55,14 @@ namespace FenreVio.Shared.WinRT
             {
                 if (ad == null)
                 {
-                    throw new AdException(ErrorCode.InvalidServerResponse, "ad parameters not available - ad is null");
+                    throw new AdException(AdErrorKind.InvalidServerResponse, "ad parameters not available - ad is null");
                 }
 
                 PolymorphicAd polymorphicAd = ad as PolymorphicAd;
 
                 if (polymorphicAd == null)
                 {
-                    throw new AdException(ErrorCode.InvalidServerResponse, "ad type not supported");
+                    throw new AdException(AdErrorKind.InvalidServerResponse, "ad type not supported");
                 }
 
                 return polymorphicAd.AdParameters ?? "{}";
@@ -75,14 +75,14 @@ namespace FenreVio.Shared.WinRT
             {
                 if (ad == null)
                 {
-                    throw new AdException(ErrorCode.InvalidServerResponse, "ad prm not available - ad is null");
+                    throw new AdException(AdErrorKind.InvalidServerResponse, "ad prm not available - ad is null");
                 }
 
                 PolymorphicAd polymorphicAd = ad as PolymorphicAd;
 
                 if (polymorphicAd == null)
                 {
-                    throw new AdException(ErrorCode.InvalidServerResponse, "ad type not supported");
+                    throw new AdException(AdErrorKind.InvalidServerResponse, "ad type not supported");
                 }
 
                 return polymorphicAd.PrmParameters ?? "{}";

@@ -45,9 +45,9 @@ namespace FenreVio.Shared.WinRT
         {
             add
             {
-                // The WinRT event pattern: the token table is created lazily, and adding returns
-                // the token that removal needs.
-                return EventRegistrationTokenTable<TypedEventHandler<AdPlacementAdapter, AdEventArgsFactory>>
+                // The WinRT event pattern: the token table is created lazily; outside a Windows
+                // Runtime component build adding returns no token.
+                EventRegistrationTokenTable<TypedEventHandler<AdPlacementAdapter, AdEventArgsFactory>>
                     .GetOrCreateEventRegistrationTokenTable(ref adRefreshedTokenTable)
                     .AddEventHandler(value);
             }
@@ -63,7 +63,7 @@ namespace FenreVio.Shared.WinRT
         {
             add
             {
-                return EventRegistrationTokenTable<TypedEventHandler<AdPlacementAdapter, AdErrorEventArgsFactory>>
+                EventRegistrationTokenTable<TypedEventHandler<AdPlacementAdapter, AdErrorEventArgsFactory>>
                     .GetOrCreateEventRegistrationTokenTable(ref errorOccurredTokenTable)
                     .AddEventHandler(value);
             }
@@ -200,6 +200,10 @@ namespace FenreVio.Shared.WinRT
                 userIdType = convertFromJavaScriptString(value);
             }
         }
+
+        public int Width { get; set; }
+
+        public int Height { get; set; }
 
         /// <summary>
         /// Returns the ad that is ready, or starts an ad request and returns null.

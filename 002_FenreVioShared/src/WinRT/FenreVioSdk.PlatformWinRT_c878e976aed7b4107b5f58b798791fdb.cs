@@ -11,5 +11,11 @@ namespace FenreVio.Shared.WinRT
         public AdErrorEventArgsFactory()
         {
         }
+
+        /// <summary>The error's message.</summary>
+        public string ErrorMessage { get; set; }
+
+        /// <summary>The name of the error's <see cref="AdErrorKind"/>.</summary>
+        public string ErrorCode { get; set; }
     }
 }

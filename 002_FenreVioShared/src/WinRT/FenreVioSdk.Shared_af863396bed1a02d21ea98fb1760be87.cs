@@ -11,5 +11,8 @@ namespace FenreVio.Shared.WinRT
         public AdEventArgsFactory()
         {
         }
+
+        /// <summary>The ad that arrived.</summary>
+        public AdvertisementAdapter Ad { get; set; }
     }
 }
