@@ -55,8 +55,26 @@ namespace FenreVio.Shared
             return null;
         }
 
+        /// <summary>
+        /// Reads the override file from the app's local folder, one name=value pair a line; a
+        /// missing file means no overrides.
+        /// </summary>
         private void LoadFromFile()
         {
+            string text;
+            try
+            {
+                text = StorageUtils.ReadText(ApplicationData.Current.LocalFolder, FILE_NAME).GetAwaiter().GetResult();
+            }
+            catch (StorageException)
+            {
+                return;
+            }
+
+            foreach (string line in text.Split('\r', '\n'))
+            {
+                ParseLine(line);
+            }
         }
 
         private void ParseLine(string line)
