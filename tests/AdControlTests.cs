@@ -1,3 +1,4 @@
+using System;
 using FenreVio.Shared.WinRT;
 using Xunit;
 
@@ -30,6 +31,43 @@ namespace FenreVio.Shared.Tests
 
             Assert.Equal("Other", error.ErrorCode);
             Assert.Equal("The country or region code must be exactly two characters long.", error.ErrorMessage);
+        }
+
+        [Fact]
+        public void JavaScriptEmptyValuesAndOutOfRangeCoordinatesAreNoValue()
+        {
+            AdControl control = new AdControl { Keywords = "null", PostalCode = "undefined", AdUnitId = "" };
+            Assert.Equal("", control.Keywords);
+            Assert.Equal("", control.PostalCode);
+            control.AdUnitId = "Unit";
+
+            control.Latitude = 45.5f;
+            control.Longitude = -120.25f;
+            Assert.Equal(45.5f, control.Latitude);
+            Assert.Equal(-120.25f, control.Longitude);
+            control.Latitude = 90.5f;
+            control.Longitude = -180.5f;
+            Assert.Equal(0f, control.Latitude);
+            Assert.Equal(0f, control.Longitude);
+        }
+
+        [Fact]
+        public void AdUnitIdCannotChangeOnceSet()
+        {
+            AdControl control = new AdControl { AdUnitId = "Unit" };
+            control.AdUnitId = "Unit";
+            Assert.Throws<ArgumentException>(() => control.AdUnitId = "Other");
+            Assert.Equal("Unit", control.AdUnitId);
+        }
+
+        [Fact]
+        public void ASecondApplicationIdGetsAnError()
+        {
+            AppHost.RequestAd(new AdControl { ApplicationId = "test_client", AdUnitId = "Image_320x50", Width = 320, Height = 50 });
+
+            AdErrorEventArgs error = Assert.IsType<AdErrorEventArgs>(AppHost.RequestAd(new AdControl { ApplicationId = "other_app", AdUnitId = "Image_320x50" }));
+
+            Assert.Equal("Other", error.ErrorCode);
         }
 
         [Fact]
