@@ -324,8 +324,11 @@ namespace FenreVio.Shared.WinRT
         /// </summary>
         private void AdCallback(FenreVio.Shared.AdPlacement placement, AdException exception)
         {
-            tempException = exception;
-            tempPlacement = placement;
+            lock (this.tempLock)
+            {
+                tempException = exception;
+                tempPlacement = placement;
+            }
         }
 
         public void Ping()
@@ -334,10 +337,15 @@ namespace FenreVio.Shared.WinRT
             // delivered only once.
             if (tempPlacement != null || tempException != null)
             {
-                AdException exception = tempException;
-                tempException = null;
-                FenreVio.Shared.AdPlacement placement = tempPlacement;
-                tempPlacement = null;
+                AdException exception;
+                FenreVio.Shared.AdPlacement placement;
+                lock (this.tempLock)
+                {
+                    exception = tempException;
+                    tempException = null;
+                    placement = tempPlacement;
+                    tempPlacement = null;
+                }
 
                 if (exception != null)
                 {
@@ -374,6 +382,7 @@ namespace FenreVio.Shared.WinRT
 
         AdException tempException;
         FenreVio.Shared.AdPlacement tempPlacement;
+        readonly object tempLock = new object();
         
         #endregion // events
     }

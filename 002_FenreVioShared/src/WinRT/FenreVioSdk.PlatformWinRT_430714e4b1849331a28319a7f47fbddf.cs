@@ -36,6 +36,7 @@ namespace FenreVio.Shared.WinRT
         /// </summary>
         private AdException tempException;
         private FenreVio.Shared.AdPlacement tempPlacement;
+        private readonly object tempLock = new object();
 
         public AdPlacementAdapter()
         {
@@ -322,8 +323,11 @@ namespace FenreVio.Shared.WinRT
         /// </summary>
         private void AdCallback(FenreVio.Shared.AdPlacement adPlacement, AdException exception)
         {
-            tempException = exception;
-            tempPlacement = adPlacement;
+            lock (tempLock)
+            {
+                tempException = exception;
+                tempPlacement = adPlacement;
+            }
         }
 
         /// <summary>Delivers a pending ad or error to the event handlers.</summary>
@@ -333,10 +337,15 @@ namespace FenreVio.Shared.WinRT
             // Ping does not get the same result again. An error wins over an ad.
             if (tempPlacement != null || tempException != null)
             {
-                AdException exception = tempException;
-                tempException = null;
-                FenreVio.Shared.AdPlacement readyPlacement = tempPlacement;
-                tempPlacement = null;
+                AdException exception;
+                FenreVio.Shared.AdPlacement readyPlacement;
+                lock (tempLock)
+                {
+                    exception = tempException;
+                    tempException = null;
+                    readyPlacement = tempPlacement;
+                    tempPlacement = null;
+                }
 
                 if (exception != null)
                 {
