@@ -1,4 +1,8 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using FenreVio.Shared.WinRT;
 using Xunit;
 
@@ -69,6 +73,42 @@ namespace FenreVio.Shared.Tests
             AdErrorEventArgs notFound = Assert.IsType<AdErrorEventArgs>(AppHost.RequestAd(new AdControl { ApplicationId = "live_app", AdUnitId = "Lost", Width = 300, Height = 250 }));
             Assert.Equal("NetworkConnectionFailure", notFound.ErrorCode);
             Assert.Equal("HTTP error status code: NotFound (404)", notFound.ErrorMessage);
+        }
+
+        [Fact]
+        public void RequestsThatCannotFinishArriveAsErrorEvents()
+        {
+            string overrideFile = Path.Combine(AdServerFixture.LocalFolder, "AdvertisingOverride.ini");
+            File.WriteAllText(overrideFile, "AdServerUrl = htp://127.0.0.1:1/v3/Delivery/Placement\n");
+            AdErrorEventArgs badScheme = Assert.IsType<AdErrorEventArgs>(AppHost.RequestAd(new AdControl { ApplicationId = "live_app", AdUnitId = "Typo", Width = 300, Height = 250 }));
+            Assert.Equal("NetworkConnectionFailure", badScheme.ErrorCode);
+            Assert.Equal("The URI prefix is not recognized.", badScheme.ErrorMessage);
+
+            // A server that promises 100 bytes and drops the connection after 7.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task dropping = Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    string request = "";
+                    byte[] buffer = new byte[4096];
+                    while (!request.Contains("\r\n\r\n"))
+                    {
+                        request += Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+                    }
+
+                    byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 100\r\n\r\n{\"rdr\":");
+                    stream.Write(reply, 0, reply.Length);
+                }
+            });
+            AdManager.Deinitialize();
+            File.WriteAllText(overrideFile, "AdServerUrl = http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/v3/Delivery/Placement\n");
+            AdErrorEventArgs dropped = Assert.IsType<AdErrorEventArgs>(AppHost.RequestAd(new AdControl { ApplicationId = "live_app", AdUnitId = "Dropped", Width = 300, Height = 250 }));
+            Assert.Equal("NetworkConnectionFailure", dropped.ErrorCode);
+            dropping.Wait();
+            listener.Stop();
         }
     }
 }

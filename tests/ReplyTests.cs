@@ -23,7 +23,7 @@ namespace FenreVio.Shared.Tests
             Assert.Throws<ArgumentException>(() => Parse(""));
             Assert.Equal("invalid json format in response", Assert.Throws<ProtocolException>(() => Parse("{\"adrsp\": ")).Message);
             Assert.Equal("No fill", Refusal("{\"adrsp\": {\"status\": \"err\", \"message\": \"No fill\"}}"));
-            Assert.Equal("Old failure", Refusal("{\"err\": {}, \"m\": \"Old failure\"}"));
+            Assert.Equal("Old failure", Refusal("{\"err\": {\"m\": \"Old failure\"}}"));
             Assert.Equal("Unspecified Error", Refusal("{\"err\": {}}"));
             Assert.Equal("invalid ad type returned", Assert.Throws<ProtocolException>(() => Parse("{\"adrsp\": {\"status\": \"ok\", \"rdr\": [], \"ad\": {}}}")).Message);
         }

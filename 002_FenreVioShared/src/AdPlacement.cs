@@ -587,9 +587,9 @@ namespace FenreVio.Shared
         }
 
         /// <summary>
-        /// Runs as async void, so the WebRequestException rethrown below does not reach
-        /// StartAdRequestAsync, which has already returned true; the flags are reset before the
-        /// rethrow so the placement can request again.
+        /// Runs as async void, so a WebRequestException cannot reach StartAdRequestAsync, which
+        /// has already returned true; the flags are reset and the subscriber is told of the
+        /// failure, so the placement can request again.
         /// </summary>
         private async void SendAdRequestAsync()
         {
@@ -613,11 +613,14 @@ namespace FenreVio.Shared
                 webRequestWrapper = CreateWebRequestWrapper(httpRequest);
                 webRequestWrapper.SendAsyncRequest(new WebRequestCompleteCallback(AdRequestComplete));
             }
-            catch (WebRequestException)
+            catch (WebRequestException wre)
             {
                 webRequestWrapper = null;
                 isDownloadingAd = false;
-                throw;
+                if (!closed && subscriber != null)
+                {
+                    subscriber.Invoke(this, new AdException(AdErrorKind.NetworkConnectionFailure, wre.Message, wre));
+                }
             }
         }
 
@@ -681,16 +684,16 @@ namespace FenreVio.Shared
                     // If the placement was not closed while parsing the ad server response,
                     // update the current data
                     // Otherwise, simply clean up ad
-                    if (!closed)
+                    lock (instanceLockObj)
                     {
-                        lock (instanceLockObj)
+                        if (!closed)
                         {
                             CurrentAd = newAd;
                         }
-                    }
-                    else
-                    {
-                        newAd.Close();
+                        else
+                        {
+                            newAd.Close();
+                        }
                     }
                 }
                 else

@@ -65,9 +65,9 @@ namespace FenreVio.Shared
         public const string TestServerUrl = "https://adserver-test.example/v3/Delivery/Placement";
 
         /// <summary>
-        /// Requests go to the test server until AdServerUrl is assigned.
+        /// Requests go to the production server until AdServerUrl is assigned.
         /// </summary>
-        private static String adServerUrl = TestServerUrl;
+        private static String adServerUrl = ServerUrl;
 
         private AdPlacement adPlacement;
 

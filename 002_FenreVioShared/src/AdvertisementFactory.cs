@@ -88,9 +88,8 @@ namespace FenreVio.Shared
                 object err = jsonWrapper.ExtractNamedJsonObject(jsonData, Advertisement.AdResponseStatusError, true);
                 if (err != null)
                 {
-                    // The message is read from the reply node itself, not from inside the "err"
-                    // object.
-                    string message = jsonWrapper.ExtractStringPropertyValue(jsonData, Advertisement.RapidAdsMessageProperty, true);
+                    // The message is read from inside the "err" object.
+                    string message = jsonWrapper.ExtractStringPropertyValue(err, Advertisement.RapidAdsMessageProperty, true);
                     throw new AdException(AdErrorKind.InvalidServerResponse, String.IsNullOrEmpty(message) ? "Unspecified Error" : message); // message extensions
                 }
             }

@@ -16,7 +16,7 @@ namespace FenreVio.Shared
         const string TOKEN_VALUE = "value";
 
         const string PATTERN_PARAM = @"(?<" + TOKEN_PARAM + @">[\w\-_]+)";
-        const string PATTERN_VALUE = @"(?<" + TOKEN_VALUE + @">.+)";
+        const string PATTERN_VALUE = @"(?<" + TOKEN_VALUE + @">.+?)";
 
         /// <summary>
         /// Matches "name = value" with surrounding whitespace ignored; names are word characters or

@@ -268,8 +268,7 @@ namespace FenreVio.Shared
                 // Default value
                 stream = null;
 
-                // Task.Result rethrows a failed read as AggregateException, which none of the
-                // catch clauses below handle.
+                // Task.Result rethrows a failed read as AggregateException, caught below.
                 int cbRead = task.Result;
 
                 // Obtain the current stream under lock
@@ -321,6 +320,11 @@ namespace FenreVio.Shared
             catch (NotSupportedException ex)
             {
                 SetCurrentResponseException(ex);
+                // responseFailure should still be true 
+            }
+            catch (AggregateException ex)
+            {
+                SetCurrentResponseException(ex.InnerException ?? ex);
                 // responseFailure should still be true 
             }
 

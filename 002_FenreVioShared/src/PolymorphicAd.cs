@@ -43,6 +43,7 @@ namespace FenreVio.Shared
         /// </summary>
         public PolymorphicAd(string rendererUrl, string adParameters, string prmParameters)
         {
+            this.adType = AdType.PolymorphicAd;
             this.RendererUrl = rendererUrl;
             this.AdParameters = adParameters;
             this.PrmParameters = prmParameters;

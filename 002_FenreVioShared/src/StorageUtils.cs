@@ -21,10 +21,10 @@ namespace FenreVio.Shared
                 // trailing bytes.
                 StorageFile storageFile = await folder.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
 
-                var outputStream = await storageFile.OpenAsync(FileAccessMode.ReadWrite);
+                using var outputStream = await storageFile.OpenAsync(FileAccessMode.ReadWrite);
 
-                var output = outputStream.GetOutputStreamAt(0);
-                var dataWriter = new DataWriter(output);
+                using var output = outputStream.GetOutputStreamAt(0);
+                using var dataWriter = new DataWriter(output);
                 dataWriter.WriteString(text);
 
                 // StoreAsync commits the buffered string to the stream; FlushAsync then pushes it
@@ -63,7 +63,7 @@ namespace FenreVio.Shared
             try
             {
                 StorageFile storageFile = await folder.GetFileAsync(filename);
-                var storageFileStream = await storageFile.OpenReadAsync();
+                using var storageFileStream = await storageFile.OpenReadAsync();
                 using (var stream = storageFileStream.GetInputStreamAt(0))
                 {
                     using (DataReader dataReader = new DataReader(stream))

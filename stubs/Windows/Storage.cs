@@ -178,7 +178,7 @@ namespace Windows.Storage.Streams
         }
     }
 
-    public sealed class DataWriter
+    public sealed class DataWriter : IDisposable
     {
         private readonly FileRandomAccessStream stream;
         private readonly MemoryStream buffer = new MemoryStream();
@@ -204,6 +204,10 @@ namespace Windows.Storage.Streams
             this.stream.Write(bytes);
             this.buffer.SetLength(0);
             return Task.FromResult((uint)bytes.Length);
+        }
+
+        public void Dispose()
+        {
         }
     }
 
