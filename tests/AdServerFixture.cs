@@ -17,7 +17,7 @@ namespace FenreVio.Shared.Tests
     {
         internal static readonly string LocalFolder = Path.Combine(AppContext.BaseDirectory, "LocalState");
 
-        private static readonly string OverrideFile = Path.Combine(LocalFolder, "AdvertisingOverride.ini");
+        internal static readonly string OverrideFile = Path.Combine(LocalFolder, "AdvertisingOverride.ini");
 
         private readonly List<string> lines = new List<string>();
         private readonly Process process;

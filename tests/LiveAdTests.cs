@@ -78,8 +78,7 @@ namespace FenreVio.Shared.Tests
         [Fact]
         public void RequestsThatCannotFinishArriveAsErrorEvents()
         {
-            string overrideFile = Path.Combine(AdServerFixture.LocalFolder, "AdvertisingOverride.ini");
-            File.WriteAllText(overrideFile, "AdServerUrl = htp://127.0.0.1:1/v3/Delivery/Placement\n");
+            File.WriteAllText(AdServerFixture.OverrideFile, "AdServerUrl = htp://127.0.0.1:1/v3/Delivery/Placement\n");
             AdErrorEventArgs badScheme = Assert.IsType<AdErrorEventArgs>(AppHost.RequestAd(new AdControl { ApplicationId = "live_app", AdUnitId = "Typo", Width = 300, Height = 250 }));
             Assert.Equal("NetworkConnectionFailure", badScheme.ErrorCode);
             Assert.Equal("The URI prefix is not recognized.", badScheme.ErrorMessage);
@@ -104,7 +103,7 @@ namespace FenreVio.Shared.Tests
                 }
             });
             AdManager.Deinitialize();
-            File.WriteAllText(overrideFile, "AdServerUrl = http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/v3/Delivery/Placement\n");
+            File.WriteAllText(AdServerFixture.OverrideFile, "AdServerUrl = http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/v3/Delivery/Placement\n");
             AdErrorEventArgs dropped = Assert.IsType<AdErrorEventArgs>(AppHost.RequestAd(new AdControl { ApplicationId = "live_app", AdUnitId = "Dropped", Width = 300, Height = 250 }));
             Assert.Equal("NetworkConnectionFailure", dropped.ErrorCode);
             dropping.Wait();
